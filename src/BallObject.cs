@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// 道具球：index 为 LineColorView 的效果序号
+/// </summary>
+public class BallObject : MonoBehaviour
+{
+    public int index;
+
+    public void makeEffect()
+    {
+        if (!BagView.instance.runningFlag)
+        {
+            BagView.instance.runningFlag = true;
+            LineColorView.instance.beginUsingEffect(index);
+        }
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MyDebug
+{
+    public static void print(object message)
+    {
+        Debug.Log(message);
+    }
+}
