@@ -19,6 +19,22 @@ public class NetManager : MonoBehaviour
     }
 
     /// <summary>
+    /// 首次启动时注册用户，保存服务器给的 id
+    /// </summary>
+    void Start()
+    {
+        if (PlayerPrefs.GetString("_id", string.Empty) == string.Empty)
+        {
+            RankParam rp = new RankParam();
+            rp.packageName = "com.prireria.game.space";
+            StartCoroutine(Web.Instance.AddOrUpdateUser(JsonUtility.ToJson(rp), (UpdateUserResult uu) =>
+            {
+                if (uu.status == UpdateUserResult.STATUS_OK) PlayerPrefs.SetString("_id", uu._id);
+            }));
+        }
+    }
+
+    /// <summary>
     /// Keeps reading the stored id until there is one; until then every leaderboard request returns
     /// without running its callback.
     /// </summary>
