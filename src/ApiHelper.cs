@@ -61,9 +61,10 @@ public class ApiHelper
 
     public void SetAdcode(string _adcode)
     {
-        // Keeps only the first two characters, so null or a shorter string throws. GetZone reads
-        // PlayerPrefs, not this field.
+        // Keeps only the first two characters, so null or a shorter string throws. The code is
+        // saved where GetZone reads it.
         adcode = _adcode.Substring(0, 2);
+        PlayerPrefs.SetString("adcode", adcode);
     }
 
     public Zone GetZone()
