@@ -557,6 +557,9 @@ public class LevelChooseMenu : MenuScreen
         // is assumed, so the video is available from the start.
         float box_timer = PlayerPrefs.GetFloat(Constants.timer_box_get, Constants.timer_for_box);
         float movie_timer = PlayerPrefs.GetFloat(Constants.timer_watch_get, 0);
+        // Both countdowns fall with the frame time and stop at 0.
+        PlayerPrefs.SetFloat(Constants.timer_box_get, box_timer = Mathf.Max(0, box_timer - Time.deltaTime));
+        PlayerPrefs.SetFloat(Constants.timer_watch_get, movie_timer = Mathf.Max(0, movie_timer - Time.deltaTime));
 
         if (box_timer <= 0)
         {
