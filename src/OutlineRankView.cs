@@ -255,9 +255,8 @@ public class OutlineRankView : MonoBehaviour
                     }
                 else if (NetManager.your_rank <= 20)
                 {
-                    // Needs a stored tick count; an empty or missing value makes long.Parse throw,
-                    // so it must be seeded before this runs.
-                    DateTime LastGetBonusTime = new DateTime(long.Parse(PlayerPrefs.GetString(Constants.last_endless_bonus, String.Empty)));
+                    // A missing tick count reads as 0 (year 1), so the first bonus pays.
+                    DateTime LastGetBonusTime = new DateTime(long.Parse(PlayerPrefs.GetString(Constants.last_endless_bonus, "0")));
 
                     // Both month and year are compared, so the same month in a new year still
                     // pays.
