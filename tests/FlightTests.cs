@@ -81,6 +81,32 @@ public class FlightTests
         Assert.Equal(LanguageManager.pay_failed, Game.Text("Canvas/InfoPopup/Text"));
         Assert.Equal(GameManager.GameState.Paused, GameManager.CurrentState);
         Assert.Equal(0f, Craft.GetComponent<PlayerControl>().Speed);
+
+        Phone.AnswerPaid(true);
+        string offered = Game.Text("Canvas/OnGameBoughtView/des");
+        Game.Type("tap OnGameBoughtView BuyBall\nwait 0.5");
+        Assert.Equal(GameManager.GameState.Playing, GameManager.CurrentState);
+        Assert.True(Craft.GetComponent<PlayerControl>().Speed > 0);
+        Assert.Equal(0f, Game.Alpha("OnGameBoughtView"));
+        Assert.True(BagView.instance.runningFlag);
+        Assert.EndsWith(LanguageManager.ball_names[LineColorView.instance.curindex], offered);
+    }
+
+    [Fact]
+    public void SlowAndInvincibleBallsEaseSaturationAndBrightnessAndBack()
+    {
+        Game.Start();
+        BrightnessSaturationAndContrast camera = Game.Get<BrightnessSaturationAndContrast>("Main Camera");
+        LineColorView.instance.beginUsingEffect(2);
+        Game.Type("wait 3");
+        Assert.InRange(camera.saturation, 0.39f, 0.41f);
+        Game.Type("wait 10");
+        Assert.InRange(camera.saturation, 0.99f, 1.01f);
+        LineColorView.instance.beginUsingEffect(3);
+        Game.Type("wait 5");
+        Assert.InRange(camera.brightness, 2.99f, 3.01f);
+        Game.Type("wait 10");
+        Assert.InRange(camera.brightness, 0.99f, 1.01f);
     }
 
     [Fact]
@@ -105,20 +131,6 @@ public class FlightTests
         Game.Type("tilt -1\nwait 1.6");
         Assert.Null(GameObject.Find("LevelManager/Pickup"));
         Assert.Equal(GameManager.GameState.Playing, GameManager.CurrentState);
-    }
-
-    [Fact]
-    public void PaidContinueRevivesTheCraft_AndStartsTheOfferedBall()
-    {
-        Game.Start();
-        GameManager.OnGameContinue();
-        string offered = Game.Text("Canvas/OnGameBoughtView/des");
-        Phone.AnswerPaid(true);
-        Game.Type("tap OnGameBoughtView BuyBall\nwait 0.5");
-        Assert.Equal(GameManager.GameState.Playing, GameManager.CurrentState);
-        Assert.Equal(0f, Game.Alpha("OnGameBoughtView"));
-        Assert.True(BagView.instance.runningFlag);
-        Assert.EndsWith(LanguageManager.ball_names[LineColorView.instance.curindex], offered);
     }
 
     [Fact]
