@@ -66,8 +66,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours()
         {
             List<MonoBehaviour> all = new List<MonoBehaviour>();
-            foreach (GameObject go in SceneManager.All())
-                foreach (Component c in go.components) if (c is MonoBehaviour b && b.enabled) all.Add(b);
+            foreach (GameObject go in SceneManager.All()) all.AddRange(go.GetComponents<MonoBehaviour>());
             return all;
         }
 
@@ -169,7 +168,7 @@ namespace UnityEngine.SceneManagement
             try { build(); } finally { loading = false; }
             foreach (GameObject root in roots.ToArray()) if (root.activeInHierarchy) Frame.Awaken(root);
             foreach (GameObject go in All())
-                foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour b) Frame.Start(b);
+                foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>()) Frame.Start(b);
         }
 
         /// <summary>Takes an object out of the scene to serve as a prefab for Instantiate.</summary>

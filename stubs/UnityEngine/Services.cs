@@ -151,7 +151,7 @@ namespace UnityEngine
         static List<SphereCollider> Colliders()
         {
             List<SphereCollider> all = new List<SphereCollider>();
-            foreach (GameObject go in SceneManager.All()) all.AddRange(go.components.FindAll(c => c is SphereCollider).ConvertAll(c => (SphereCollider)c));
+            foreach (GameObject go in SceneManager.All()) all.AddRange(go.GetComponents<SphereCollider>());
             return all;
         }
     }
@@ -164,7 +164,10 @@ namespace UnityEngine
             get
             {
                 foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera"))
-                    if (go.GetComponent<Camera>() != null) return go.GetComponent<Camera>();
+                {
+                    Camera camera = go.GetComponent<Camera>();
+                    if (camera != null) return camera;
+                }
                 return null;
             }
         }
