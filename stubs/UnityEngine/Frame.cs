@@ -63,7 +63,7 @@ namespace UnityEngine
 
         static bool Live(MonoBehaviour b) { return b != null && b.enabled && b.gameObject.activeInHierarchy; }
 
-        static List<MonoBehaviour> Behaviours()
+        internal static List<MonoBehaviour> Behaviours()
         {
             List<MonoBehaviour> all = new List<MonoBehaviour>();
             foreach (GameObject go in SceneManager.All()) all.AddRange(go.GetComponents<MonoBehaviour>());
@@ -167,8 +167,7 @@ namespace UnityEngine.SceneManagement
             loading = true;
             try { build(); } finally { loading = false; }
             foreach (GameObject root in roots.ToArray()) if (root.activeInHierarchy) Frame.Awaken(root);
-            foreach (GameObject go in All())
-                foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>()) Frame.Start(b);
+            foreach (MonoBehaviour b in Frame.Behaviours()) Frame.Start(b);
         }
 
         /// <summary>Takes an object out of the scene to serve as a prefab for Instantiate.</summary>
@@ -187,7 +186,8 @@ namespace UnityEngine.SceneManagement
             return all;
         }
 
-        static void Add(GameObject go, List<GameObject> all)
+        /// <summary>The object and its active children, depth first, when it is active.</summary>
+        internal static void Add(GameObject go, List<GameObject> all)
         {
             if (!go.activeInHierarchy) return;
             all.Add(go);

@@ -138,16 +138,11 @@ namespace UnityEngine
         /// <summary>This object's and its active children's components, depth first.</summary>
         public T[] GetComponentsInChildren<T>()
         {
+            List<GameObject> tree = new List<GameObject>();
+            SceneManager.Add(this, tree);
             List<T> found = new List<T>();
-            Collect(this, found);
+            foreach (GameObject go in tree) found.AddRange(go.GetComponents<T>());
             return found.ToArray();
-        }
-
-        static void Collect<T>(GameObject go, List<T> found)
-        {
-            if (!go.activeInHierarchy) return;
-            foreach (Component c in go.components) if (c is T t) found.Add(t);
-            foreach (Transform child in go.transform.children.ToArray()) Collect(child.gameObject, found);
         }
 
         public T GetComponentInParent<T>()
