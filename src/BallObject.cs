@@ -9,11 +9,19 @@ public class BallObject : MonoBehaviour
 
     public void makeEffect()
     {
+        StartEffect(index);
+        Destroy(gameObject);
+    }
+
+    /// <summary>
+    /// Starts the ball's effect unless one is running.
+    /// </summary>
+    public static void StartEffect(int index)
+    {
         if (!BagView.instance.runningFlag)
         {
             BagView.instance.runningFlag = true;
             LineColorView.instance.beginUsingEffect(index);
         }
-        Destroy(gameObject);
     }
 }

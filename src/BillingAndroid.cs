@@ -65,10 +65,6 @@ public class BillingAndroid : MonoBehaviour
         GameObject.Find("PlayerControl").GetComponent<PlayerControl>().Revive();
         GameManager.CurrentState = GameManager.GameState.Playing;
         OnGameBoughtView.instance.Hide();
-        if (!BagView.instance.runningFlag)
-        {
-            BagView.instance.runningFlag = true;
-            LineColorView.instance.beginUsingEffect(index - 9);
-        }
+        BallObject.StartEffect(index - 9);
     }
 }
