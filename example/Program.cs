@@ -35,7 +35,6 @@ public static class Program
         PlayerPrefs.Load(prefs);
         Phone.Start(market);
         SceneManager.LoadScene(Scene.Build);
-        PlayerPrefs.Save();
     }
 
     public static void Execute(string line, TextWriter output)
