@@ -18,7 +18,7 @@ public class Achievement : TaskCell
     void Update()
     {
         //是否完成
-        if (transform.GetSiblingIndex() != -1 && !ActiveState && Constants.achievement_task_targets[transform.GetSiblingIndex()] != -1 && PlayerPrefs.GetFloat(Constants.achievement_task_store_data[transform.GetSiblingIndex()], 0) > Constants.achievement_task_targets[transform.GetSiblingIndex()])
+        if (transform.GetSiblingIndex() != -1 && !ActiveState && Constants.achievement_task_targets[transform.GetSiblingIndex()] != -1 && PlayerPrefs.GetFloat(Constants.achievement_task_store_data[transform.GetSiblingIndex()], 0) >= Constants.achievement_task_targets[transform.GetSiblingIndex()])
         {
             FinishTask();
         }

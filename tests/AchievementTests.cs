@@ -22,7 +22,7 @@ public class AchievementTests
     [Fact]
     public void PassingTheTargetPaysOnce_AndStaysFinishedAfterRestart()
     {
-        Game.Start("{\"crystal\": 10, \"ach_unbeated\": 50.0}");
+        Game.Start("{\"crystal\": 10, \"ach_unbeated\": 49.0}");
         Game.Type("wait 0.1");
         Assert.Equal(10, Game.Crystal);
         Game.Get<Achievement>(List + "Unbeated").AddStoreData(1);
@@ -43,12 +43,12 @@ public class AchievementTests
     [Fact]
     public void CrystalKingFollowsTheSavedCrystals()
     {
-        Game.Start("{\"crystal\": 999}");
+        Game.Start("{\"crystal\": 998}");
         Game.Type("wait 0.1");
-        Assert.Equal(999, Game.Crystal);
-        PlayerPrefs.SetInt("crystal", 1000);
+        Assert.Equal(998, Game.Crystal);
+        PlayerPrefs.SetInt("crystal", 999);
         Game.Type("wait 0.1");
-        Assert.Equal(1000 + Constants.achievement_bonus, Game.Crystal);
+        Assert.Equal(999 + Constants.achievement_bonus, Game.Crystal);
     }
 
     [Fact]
