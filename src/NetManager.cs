@@ -125,9 +125,10 @@ public class NetManager : MonoBehaviour
                     {
 
                         play.Player_Id= rl.RankListArray[i].ToString().Split('"')[1];
-                        // float.Parse throws on text it cannot read, and then action is not
-                        // called.
-                        play.Score = float.Parse(rl.RankListArray[i + 1].Split('"')[1]);
+                        // The server writes scores with a decimal point, whatever the device's
+                        // locale. float.Parse throws on text it cannot read, and then action is
+                        // not called.
+                        play.Score = float.Parse(rl.RankListArray[i + 1].Split('"')[1], System.Globalization.CultureInfo.InvariantCulture);
                         RankList.Add(play);
                         play = new PlayerData();
 

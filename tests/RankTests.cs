@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using AssemblyCSharp.ToTheFuture.Scripts;
@@ -57,6 +58,15 @@ public class RankTests : IDisposable
         Game.Type("tap Canvas/OutlineRankView ChangeToMode1\nwait 2");
         Assert.Equal(new[] { "1  bbbbbbbb  300" }, Rows());
         Assert.Equal(LanguageManager.your_rank + " " + LanguageManager.no_record, Game.Text(Panel + "YourRank"));
+
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Game.Type("tap Canvas/OutlineRankView ChangeToMode0\nwait 2");
+            Assert.Equal("1  aaaaaaaa  120,5", Rows()[0]);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]
