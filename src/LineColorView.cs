@@ -59,18 +59,17 @@ public class LineColorView : MonoBehaviour
             }
         }
 
-        // Eases the camera blur toward toMoHu by 0.1 per second; -1 means no target is set. The
-        // else branch runs only when the value equals the target exactly, so the flag can stay set
-        // while the value steps back and forth across it.
+        // Eases the camera blur toward toMoHu by 0.1 per second, stopping on it; -1 means no target
+        // is set. Once the value equals the target, the else branch clears the flag.
         if (toMoHu != -1 && beginMoHuFlag)
         {
             if (toMoHu > GameObject.Find("Main Camera").GetComponent<RadialBlurEffect>().blurFactor)
             {
-                GameObject.Find("Main Camera").GetComponent<RadialBlurEffect>().blurFactor += Time.deltaTime / 10;
+                GameObject.Find("Main Camera").GetComponent<RadialBlurEffect>().blurFactor = Mathf.Min(toMoHu, GameObject.Find("Main Camera").GetComponent<RadialBlurEffect>().blurFactor + Time.deltaTime / 10);
             }
             else if (toMoHu < GameObject.Find("Main Camera").GetComponent<RadialBlurEffect>().blurFactor)
             {
-                GameObject.Find("Main Camera").GetComponent<RadialBlurEffect>().blurFactor -= Time.deltaTime / 10;
+                GameObject.Find("Main Camera").GetComponent<RadialBlurEffect>().blurFactor = Mathf.Max(toMoHu, GameObject.Find("Main Camera").GetComponent<RadialBlurEffect>().blurFactor - Time.deltaTime / 10);
             }
             else
             {
@@ -85,10 +84,10 @@ public class LineColorView : MonoBehaviour
         {
             if(toJianSu > GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().saturation)
             {
-                GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().saturation += Time.deltaTime / 2;
+                GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().saturation = Mathf.Min(toJianSu, GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().saturation + Time.deltaTime / 2);
             }else if(toJianSu < GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().saturation)
             {
-                GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().saturation -= Time.deltaTime / 2;
+                GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().saturation = Mathf.Max(toJianSu, GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().saturation - Time.deltaTime / 2);
             }
             else
             {
@@ -102,10 +101,10 @@ public class LineColorView : MonoBehaviour
         {
             if(toYouLin > GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().brightness)
             {
-                GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().brightness += Time.deltaTime / 2;
+                GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().brightness = Mathf.Min(toYouLin, GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().brightness + Time.deltaTime / 2);
             }else if(toYouLin < GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().brightness)
             {
-                GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().brightness -= Time.deltaTime / 2;
+                GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().brightness = Mathf.Max(toYouLin, GameObject.Find("Main Camera").GetComponent<BrightnessSaturationAndContrast>().brightness - Time.deltaTime / 2);
             }
             else
             {

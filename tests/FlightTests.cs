@@ -56,13 +56,14 @@ public class FlightTests
         Assert.Equal(LanguageManager.Launch + " " + LanguageManager.ball_roles[0] + " !", Game.Text("Canvas/InfoPopup/Text"));
         RadialBlurEffect blur = Game.Get<RadialBlurEffect>("Main Camera");
         Game.Type("wait 5");
-        Assert.InRange(blur.blurFactor, 0.025f, 0.035f);
+        Assert.Equal(0.03f, blur.blurFactor);
+        Assert.False(LineColorView.instance.beginMoHuFlag);
 
         Game.Type("wait 6");
         Assert.False(BagView.instance.runningFlag);
         Assert.False(Craft.GetComponent<PlayerControl>().acBallUsingFlag);
         Game.Type("wait 1");
-        Assert.InRange(blur.blurFactor, -0.005f, 0.005f);
+        Assert.Equal(0f, blur.blurFactor);
     }
 
     [Fact]
@@ -99,14 +100,15 @@ public class FlightTests
         BrightnessSaturationAndContrast camera = Game.Get<BrightnessSaturationAndContrast>("Main Camera");
         LineColorView.instance.beginUsingEffect(2);
         Game.Type("wait 3");
-        Assert.InRange(camera.saturation, 0.39f, 0.41f);
+        Assert.Equal(0.4f, camera.saturation);
+        Assert.False(LineColorView.instance.beginJianSuFlag);
         Game.Type("wait 10");
-        Assert.InRange(camera.saturation, 0.99f, 1.01f);
+        Assert.Equal(1f, camera.saturation);
         LineColorView.instance.beginUsingEffect(3);
         Game.Type("wait 5");
-        Assert.InRange(camera.brightness, 2.99f, 3.01f);
+        Assert.Equal(3f, camera.brightness);
         Game.Type("wait 10");
-        Assert.InRange(camera.brightness, 0.99f, 1.01f);
+        Assert.Equal(1f, camera.brightness);
     }
 
     [Fact]
