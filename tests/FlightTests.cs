@@ -127,6 +127,20 @@ public class FlightTests
     }
 
     [Fact]
+    public void InTheBonusLevelAnObstacleCostsBonusTimeOnce()
+    {
+        Game.Start();
+        Object.DestroyImmediate(GameObject.Find("LevelManager/Ball"));
+        GameManager manager = Game.Get<GameManager>("GameManager");
+        manager.FlagInsCrystal = true;
+        manager.TimerForBonusLevel = 30f;
+        Game.Type("tilt 1\nwait 5");
+        Assert.Equal(27.5f, manager.TimerForBonusLevel);
+        Assert.Equal(1f, PlayerPrefs.GetFloat(Constants.achievement_task_store_data[1]));
+        Assert.Equal(GameManager.GameState.Playing, GameManager.CurrentState);
+    }
+
+    [Fact]
     public void FlyingLeftCollectsTheInteractablePickup()
     {
         Game.Start();

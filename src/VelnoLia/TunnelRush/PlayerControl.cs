@@ -284,8 +284,9 @@ namespace VelnoLia.TunnelRush
 
                     if (GameObject.Find("GameManager").GetComponent<GameManager>().FlagInsCrystal || GameObject.Find("GameManager").GetComponent<GameManager>().FlagItemsInBag) {
                         // In the bonus level a hit costs 2.5 s of bonus time instead of ending the
-                        // run.
+                        // run, and gives 2 s of grace so the same hit is counted once.
                         GameObject.Find("GameManager").GetComponent<GameManager>().TimerForBonusLevel -= 2.5f;
+                        invincibleTimer = 2f;
                         // 未败挑战
                         GameObject.Find("Unbeated").GetComponent<Achievement>().AddStoreData(1);
                         return;
