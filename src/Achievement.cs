@@ -98,7 +98,7 @@ public class Achievement : TaskCell
         // frame.
         if (ActiveState) return;
         //提示
-        GameObject.Find("InfoPopup").GetComponent<InfoPopup>().ShowMessage(string.Format( LanguageManager.CongraduFinishAchievement ,LanguageManager.achievement_names[transform.GetSiblingIndex()], Constants.achievement_bonus),2f, 0.3f);
+        GameObject.Find("InfoPopup").GetComponent<InfoPopup>().ShowMessage(string.Format( LanguageManager.CongratulateFinishAchievement ,LanguageManager.achievement_names[transform.GetSiblingIndex()], Constants.achievement_bonus),2f, 0.3f);
         TaskManager.instance.RecordFinishAchieve(transform.GetSiblingIndex());
         // Adds the fixed achievement bonus to the saved crystal count before refreshing the level
         // menu.

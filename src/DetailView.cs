@@ -15,7 +15,7 @@ public class DetailView : MonoBehaviour
     public int switchBoughtIndex;
 
     //水晶包序号
-    public int switcjSJ;
+    public int switchSJ;
 
     Text itemName;
 

@@ -22,7 +22,7 @@ public class LanguageManager
         new[] { "奖励 1", "奖励 2" } };
 
     //成就与任务
-    public static string CongraduFinishAchievement = "恭喜完成成就【{0}】，奖励 {1} 水晶";
+    public static string CongratulateFinishAchievement = "恭喜完成成就【{0}】，奖励 {1} 水晶";
     public static string[] achievement_names = { "水晶大王", "未败挑战", "愤怒者" };
     public static string[] achievement_desc = { "拥有超过 999 个水晶", "累计承受超过 50 次撞击", "解锁全部经典与创意关卡并留下纪录" };
     public static string[] task_states = { "进行中", "已完成" };
@@ -47,7 +47,7 @@ public class LanguageManager
 
     //排行榜
     public static string your_rank = "我的排名";
-    public static string being_geting = "获取中...";
+    public static string being_getting = "获取中...";
     public static string no_rank = "我的排名 暂无";
     public static string giving_bonus = "月度排行奖励";
     public static string rank_item_text = "{0}  {1}  {2}";

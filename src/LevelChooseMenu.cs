@@ -477,9 +477,9 @@ public class LevelChooseMenu : MenuScreen
         PlayerPrefs.SetFloat(Constants.timer_watch_get, Constants.timer_for_watch);
         // The reward is added to the stored crystal count. refreshUI then shows the new total.
         var crystc = PlayerPrefs.GetInt("crystal", 0);
-        PlayerPrefs.SetInt("crystal", crystc + Constants.watch_movie_bouns);
+        PlayerPrefs.SetInt("crystal", crystc + Constants.watch_movie_bonus);
         GameObject.Find("InfoPopup").GetComponent<InfoPopup>().ShowMessage(
-            string.Format(LanguageManager.watch_movie_ok_title, Constants.watch_movie_bouns.ToString()), 2, 0.3f);
+            string.Format(LanguageManager.watch_movie_ok_title, Constants.watch_movie_bonus.ToString()), 2, 0.3f);
         refreshUI();
     }
 

@@ -150,7 +150,7 @@ public class LineColorView : MonoBehaviour
     {
 
         if (begin == 0) {
-            string effectMessage = GetLanuchRole(index);
+            string effectMessage = GetLaunchRole(index);
             if(index == 0)
             {
                 BeginLastEffectTimer(10);
@@ -271,7 +271,7 @@ public class LineColorView : MonoBehaviour
         timer = -1;
     }
 
-    private string GetLanuchRole(int index)
+    private string GetLaunchRole(int index)
     {
         return LanguageManager.Launch + " " + LanguageManager.ball_roles[index] + " !";
     }

@@ -202,7 +202,7 @@ public class OutlineRankView : MonoBehaviour
     public void RefreshUI(int index)
     {
         // Shows a loading text until both network replies arrive.
-        YourRankText.text = LanguageManager.your_rank + " " + LanguageManager.being_geting;
+        YourRankText.text = LanguageManager.your_rank + " " + LanguageManager.being_getting;
 
         //clear the existed list
         Transform[] AllChild = content.GetComponentsInChildren<Transform>();

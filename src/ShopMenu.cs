@@ -32,7 +32,7 @@ public class ShopMenu : MonoBehaviour
     {
         if (DetailView.instance.switchBoughtIndex == 1)
         {
-            BillingAndroid.Instance.Pay(Constants.product_ids[DetailView.instance.switcjSJ]);
+            BillingAndroid.Instance.Pay(Constants.product_ids[DetailView.instance.switchSJ]);
             return;
         }
         Skin skin = currentOpenBallMenu.GetComponent<Skin>();
@@ -56,7 +56,7 @@ public class ShopMenu : MonoBehaviour
             unlocked[index] = 1;
             LevelChooseMenu.instance.refreshUI();
         }
-        PlayerPrefs.SetString(sky ? Constants.SKY_SKIN : Constants.TUNNNEL_SKIN, ids[index]);
+        PlayerPrefs.SetString(sky ? Constants.SKY_SKIN : Constants.TUNNEL_SKIN, ids[index]);
         SkinManager.instance.refreshCurrentSkin();
         refreshSkins();
     }

@@ -55,7 +55,7 @@ public class Skin : MonoBehaviour
         }
         else
         {
-            if (PlayerPrefs.GetString(Constants.TUNNNEL_SKIN) == name)
+            if (PlayerPrefs.GetString(Constants.TUNNEL_SKIN) == name)
             {
                 currentUsingImg.enabled = true;
             }

@@ -41,7 +41,7 @@ public class SkinManager : MonoBehaviour
         PlayerPrefs.SetInt(tunnel_skin_0, 1);
         // With no saved choice, the first skin id is used.
         Constants.current_using_skyskin = PlayerPrefs.GetString(Constants.SKY_SKIN, sky_skin_0);
-        Constants.current_using_tunnelskin = PlayerPrefs.GetString(Constants.TUNNNEL_SKIN, tunnel_skin_0);
+        Constants.current_using_tunnelskin = PlayerPrefs.GetString(Constants.TUNNEL_SKIN, tunnel_skin_0);
         // Assumes each unlocked array is no longer than its id array; a longer one would index
         // past the ids.
         for (int j = 0; j < Constants.sky_skin_unlocked.Length; j++)
@@ -61,22 +61,22 @@ public class SkinManager : MonoBehaviour
     {
         // Re-read from PlayerPrefs so a skin chosen since Awake takes effect.
         Constants.current_using_skyskin = PlayerPrefs.GetString(Constants.SKY_SKIN, sky_skin_0);
-        Constants.current_using_tunnelskin = PlayerPrefs.GetString(Constants.TUNNNEL_SKIN, tunnel_skin_0);
+        Constants.current_using_tunnelskin = PlayerPrefs.GetString(Constants.TUNNEL_SKIN, tunnel_skin_0);
         // sky
         RenderSettings.skybox = GetMaterial(Constants.current_using_skyskin);
         //tunnel texture
-        var levelBlockToDestory = GameObject.Find("LevelManager").GetComponentsInChildren<VelnoLia.TunnelRush.LevelBlock>();
-        for (int i = 0; i < levelBlockToDestory.Length; i++)
+        var levelBlocks = GameObject.Find("LevelManager").GetComponentsInChildren<VelnoLia.TunnelRush.LevelBlock>();
+        for (int i = 0; i < levelBlocks.Length; i++)
         {
             // Accessing .material gives each block its own material instance, so the shared
             // material is left unchanged.
-            levelBlockToDestory[i].gameObject.GetComponent<MeshRenderer>().material.mainTexture = GetTexture2D(Constants.current_using_tunnelskin);
+            levelBlocks[i].gameObject.GetComponent<MeshRenderer>().material.mainTexture = GetTexture2D(Constants.current_using_tunnelskin);
             // The first tunnel skin is tinted cyan; every other skin keeps its texture colours
             // with a white tint.
-            if(PlayerPrefs.GetString(Constants.TUNNNEL_SKIN, tunnel_skin_0) == tunnel_skin_0) {
-                levelBlockToDestory[i].gameObject.GetComponent<MeshRenderer>().material.color = new Color32(0, 255, 244, 255);
+            if(PlayerPrefs.GetString(Constants.TUNNEL_SKIN, tunnel_skin_0) == tunnel_skin_0) {
+                levelBlocks[i].gameObject.GetComponent<MeshRenderer>().material.color = new Color32(0, 255, 244, 255);
             } else {
-                levelBlockToDestory[i].gameObject.GetComponent<MeshRenderer>().material.color = new Color32(255, 255, 255, 255);
+                levelBlocks[i].gameObject.GetComponent<MeshRenderer>().material.color = new Color32(255, 255, 255, 255);
             }
         }
     }
@@ -102,7 +102,7 @@ public class SkinManager : MonoBehaviour
         {
             // Skyboxs and TunnelTextures must be in the same order as their id arrays, since the
             // id index picks the asset.
-            if (Constants.tunnel_skin_ids[i] == PlayerPrefs.GetString(Constants.TUNNNEL_SKIN,tunnel_skin_0))
+            if (Constants.tunnel_skin_ids[i] == PlayerPrefs.GetString(Constants.TUNNEL_SKIN,tunnel_skin_0))
                 return TunnelTextures[i];
         }
         return null;

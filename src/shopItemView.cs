@@ -63,7 +63,7 @@ public class shopItemView : MonoBehaviour,IPointerClickHandler
             DetailView.instance.switchBoughtIndex = 1;
 
             // The pack is identified by its parent's sibling index, not its own.
-            DetailView.instance.switcjSJ = transform.parent.GetSiblingIndex();
+            DetailView.instance.switchSJ = transform.parent.GetSiblingIndex();
 
             ShopMenu.instance.boughtCurrentChoosenItem();
         }

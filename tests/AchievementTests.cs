@@ -30,7 +30,7 @@ public class AchievementTests
         Assert.Equal(10 + Constants.achievement_bonus, Game.Crystal);
         Assert.Equal((10 + Constants.achievement_bonus).ToString(), Game.Text("Canvas/LevelChooseMenu/Panel/GoldBG/Text"));
         Assert.Equal("1/3", Game.Text("Canvas/LevelChooseMenu/Panel/TaskBG/Slider/Text"));
-        Assert.Equal(string.Format(LanguageManager.CongraduFinishAchievement, LanguageManager.achievement_names[1], Constants.achievement_bonus), Game.Text("Canvas/InfoPopup/Text"));
+        Assert.Equal(string.Format(LanguageManager.CongratulateFinishAchievement, LanguageManager.achievement_names[1], Constants.achievement_bonus), Game.Text("Canvas/InfoPopup/Text"));
         Assert.Equal(LanguageManager.task_states[1], Game.Text(List + "Unbeated/State"));
 
         Game.Restart();

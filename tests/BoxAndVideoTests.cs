@@ -16,14 +16,14 @@ public class BoxAndVideoTests
         Assert.Equal(LanguageManager.watch_movie_bonus, Game.Text(Panel + "WatchBG/Slider/Text"));
 
         Game.Type("tap Canvas/LevelChooseMenu ClickToWatchMovie\nwait 0.5");
-        Assert.Equal(5 + Constants.watch_movie_bouns, Game.Crystal);
-        Assert.Equal((5 + Constants.watch_movie_bouns).ToString(), Game.Text(Panel + "GoldBG/Text"));
-        Assert.Equal(string.Format(LanguageManager.watch_movie_ok_title, Constants.watch_movie_bouns), Game.Text("Canvas/InfoPopup/Text"));
+        Assert.Equal(5 + Constants.watch_movie_bonus, Game.Crystal);
+        Assert.Equal((5 + Constants.watch_movie_bonus).ToString(), Game.Text(Panel + "GoldBG/Text"));
+        Assert.Equal(string.Format(LanguageManager.watch_movie_ok_title, Constants.watch_movie_bonus), Game.Text("Canvas/InfoPopup/Text"));
         Assert.Equal(1f, Game.Alpha("InfoPopup"));
         Assert.Equal(LanguageManager.rest_timer + " 9:59", Game.Text(Panel + "WatchBG/Slider/Text"));
 
         Game.Type("tap Canvas/LevelChooseMenu ClickToWatchMovie\nwait 3");
-        Assert.Equal(5 + Constants.watch_movie_bouns, Game.Crystal);
+        Assert.Equal(5 + Constants.watch_movie_bonus, Game.Crystal);
         Assert.Equal(0f, Game.Alpha("InfoPopup"));
     }
 

@@ -90,7 +90,7 @@ public class RankTests : IDisposable
     {
         Game.Start("{\"_id\": \"me-player-1\"}");
         Game.Type("wait 0.1\ntap Canvas/OutlineRankView Show\nwait 2");
-        Assert.Equal(LanguageManager.your_rank + " " + LanguageManager.being_geting, Game.Text(Panel + "YourRank"));
+        Assert.Equal(LanguageManager.your_rank + " " + LanguageManager.being_getting, Game.Text(Panel + "YourRank"));
         Assert.Empty(Rows());
     }
 

@@ -32,7 +32,7 @@ namespace AssemblyCSharp.ToTheFuture.Scripts
         public const float timer_for_box = 300f;
         public const float timer_for_watch = 600f;
         public const int box_bonus = 20;
-        public const int watch_movie_bouns = 30;
+        public const int watch_movie_bonus = 30;
         public const string desc_once_played = "desc_once_played";
 
         //成就：顺序即成就格子的顺序，目标 -1 表示由脚本自行判断
@@ -61,7 +61,7 @@ namespace AssemblyCSharp.ToTheFuture.Scripts
 
         //皮肤：id 即存档键（1 为已解锁），也是皮肤卡片的物体名
         public const string SKY_SKIN = "sky_skin";
-        public const string TUNNNEL_SKIN = "tunnel_skin";
+        public const string TUNNEL_SKIN = "tunnel_skin";
         public static string[] sky_skin_ids = { "sky_0", "sky_1", "sky_2" };
         public static string[] tunnel_skin_ids = { "tunnel_0", "tunnel_1", "tunnel_2" };
         public static int[] sky_skin_unlocked = new int[3];
