@@ -35,12 +35,12 @@ public class Achievement : TaskCell
         {
             // Every level must be unlocked (a locked flag of 1 is the default) and have a nonzero
             // record; the first failing level ends the check.
-            bool CmpCLevel = true;
+            bool allLevelsDone = true;
             for (int i = 0; i < Constants.classic_level_locked.Length; i++)
             {
                 if (PlayerPrefs.GetInt(Constants.classic_level_locked[i], 1) == 1)
                 {
-                    CmpCLevel = false;
+                    allLevelsDone = false;
                     break;
                 }
             }
@@ -48,7 +48,7 @@ public class Achievement : TaskCell
             {
                 if (PlayerPrefs.GetInt(Constants.creative_level_locked[i], 1) == 1)
                 {
-                    CmpCLevel = false;
+                    allLevelsDone = false;
                     break;
                 }
             }
@@ -56,7 +56,7 @@ public class Achievement : TaskCell
             {
                 if (PlayerPrefs.GetFloat(Constants.classic_level_record_names[i], 0) == 0)
                 {
-                    CmpCLevel = false;
+                    allLevelsDone = false;
                     break;
                 }
             }
@@ -64,11 +64,11 @@ public class Achievement : TaskCell
             {
                 if (PlayerPrefs.GetFloat(Constants.creative_level_record_names[i], 0) == 0)
                 {
-                    CmpCLevel = false;
+                    allLevelsDone = false;
                     break;
                 }
             }
-            if (CmpCLevel == true)
+            if (allLevelsDone == true)
             {
                 FinishTask();
             }

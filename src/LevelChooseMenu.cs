@@ -350,12 +350,12 @@ public class LevelChooseMenu : MenuScreen
                 LevelSkillPanel.transform.DOScale(OriOriginPanelScale, 0.1f);
             });
 
-        // Integer division makes temp the next multiple of 5 strictly above the level: level 7
-        // gives 10, and level 10 gives 15, not 10.
-        int temp = (TaskManager.level / 5 + 1) * 5;
+        // Integer division makes nextSkillLevel the next multiple of 5 strictly above the level:
+        // level 7 gives 10, and level 10 gives 15, not 10.
+        int nextSkillLevel = (TaskManager.level / 5 + 1) * 5;
         // (200 + 150 * (L - 2)) * (L - 1) / 2 is the arithmetic-series total exp needed to reach
-        // level L. Level 7 with temp 10 gives 6300 - 2850 = 3450, minus the current exp.
-        int nextunlockneedexp = (200 + 150 * (temp - 2)) * (temp - 1) / 2 - (200 + 150 * (TaskManager.level - 2)) * (TaskManager.level - 1) / 2 - TaskManager.exp;
+        // level L. Level 7 with nextSkillLevel 10 gives 6300 - 2850 = 3450, minus the current exp.
+        int nextunlockneedexp = (200 + 150 * (nextSkillLevel - 2)) * (nextSkillLevel - 1) / 2 - (200 + 150 * (TaskManager.level - 2)) * (TaskManager.level - 1) / 2 - TaskManager.exp;
         NextSkillUnlockTip.text = string.Format(LanguageManager.next_exp_unlock, nextunlockneedexp.ToString());
 
         // Task running states are refreshed each time a task-related panel opens.

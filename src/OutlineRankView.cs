@@ -296,9 +296,9 @@ public class OutlineRankView : MonoBehaviour
 
         // Score is rounded to one decimal; an entry that rounds to 0 gets no row but still uses up
         // its rank number.
-        string GetRounded = Math.Round((double)RankList[Count].Score, 1).ToString();
+        string rounded = Math.Round((double)RankList[Count].Score, 1).ToString();
 
-        if (float.Parse(GetRounded) == 0f)
+        if (float.Parse(rounded) == 0f)
         {
             // If the player's own entry is zero, the rank text says "no rank" in place of the
             // number.
@@ -314,7 +314,7 @@ public class OutlineRankView : MonoBehaviour
 
         // Shows only the first 8 characters of the id, so Player_Id must be at least 8 long or
         // Substring throws.
-        RankItem.GetComponentInChildren<Text>().text = string.Format(LanguageManager.rank_item_text, (Count + 1).ToString(), RankList[Count].Player_Id.Substring(0, 8), GetRounded);
+        RankItem.GetComponentInChildren<Text>().text = string.Format(LanguageManager.rank_item_text, (Count + 1).ToString(), RankList[Count].Player_Id.Substring(0, 8), rounded);
 
         RankItem.transform.localScale = Vector3.zero;
         // 0.15 s swell to 110% and 0.05 s settle, so each row takes 0.2 s.

@@ -246,10 +246,10 @@ namespace VelnoLia.TunnelRush
                     return;
                 } else if (hitInfo.collider.gameObject.layer == interactLayer)
                 {
-                    Interactable componentInParent = hitInfo.collider.gameObject.GetComponentInParent<Interactable>();
-                    if (componentInParent != null)
+                    Interactable interactable = hitInfo.collider.gameObject.GetComponentInParent<Interactable>();
+                    if (interactable != null)
                     {
-                        componentInParent.OnCollected();
+                        interactable.OnCollected();
                     }
                 }
                 else if (numLives > 0)
