@@ -102,8 +102,7 @@ public class Achievement : TaskCell
         TaskManager.instance.RecordFinishAchieve(transform.GetSiblingIndex());
         // Adds the fixed achievement bonus to the saved crystal count before refreshing the level
         // menu.
-        int torch = PlayerPrefs.GetInt("crystal", 0) + Constants.achievement_bonus;
-        PlayerPrefs.SetInt("crystal", torch);
+        PlayerPrefs.SetInt("crystal", PlayerPrefs.GetInt("crystal", 0) + Constants.achievement_bonus);
         LevelChooseMenu.instance.refreshUI();
         SetState(true, 1);
     }

@@ -476,8 +476,7 @@ public class LevelChooseMenu : MenuScreen
         // and blocks another claim.
         PlayerPrefs.SetFloat(Constants.timer_watch_get, Constants.timer_for_watch);
         // The reward is added to the stored crystal count. refreshUI then shows the new total.
-        var crystc = PlayerPrefs.GetInt("crystal", 0);
-        PlayerPrefs.SetInt("crystal", crystc + Constants.watch_movie_bonus);
+        PlayerPrefs.SetInt("crystal", PlayerPrefs.GetInt("crystal", 0) + Constants.watch_movie_bonus);
         GameObject.Find("InfoPopup").GetComponent<InfoPopup>().ShowMessage(
             string.Format(LanguageManager.watch_movie_ok_title, Constants.watch_movie_bonus.ToString()), 2, 0.3f);
         refreshUI();

@@ -237,8 +237,6 @@ public class OutlineRankView : MonoBehaviour
                         GameObject.Destroy(AllChild[i].gameObject);
                     }
 
-            List<PlayerData> temp = NetManager.RankList;
-
             // A rank of 0 means the player has no entry.
             if (NetManager.your_rank != 0)
                 YourRankText.text = LanguageManager.your_rank + " " + NetManager.your_rank;
@@ -262,9 +260,7 @@ public class OutlineRankView : MonoBehaviour
                     // pays.
                     if (DateTime.Now.Month != LastGetBonusTime.Month || DateTime.Now.Year != LastGetBonusTime.Year)
                     {
-                        int crystalcount = PlayerPrefs.GetInt("crystal", 0);
-
-                        PlayerPrefs.SetInt("crystal", crystalcount + Constants.rank_bonus);
+                        PlayerPrefs.SetInt("crystal", PlayerPrefs.GetInt("crystal", 0) + Constants.rank_bonus);
 
                             GameObject.Find("InfoPopup").GetComponent<InfoPopup>().ShowMessage(LanguageManager.giving_bonus + " " + Constants.rank_bonus.ToString() + LanguageManager.crystal_name, 2f, 0.3f);
 
@@ -274,7 +270,7 @@ public class OutlineRankView : MonoBehaviour
                 }
             }
 
-            RankListAnim(temp, 0,()=> {
+            RankListAnim(NetManager.RankList, 0,()=> {
                 });
 
             });
@@ -296,7 +292,7 @@ public class OutlineRankView : MonoBehaviour
 
         // Score is rounded to one decimal; an entry that rounds to 0 gets no row but still uses up
         // its rank number.
-        string rounded = Math.Round((double)RankList[Count].Score, 1).ToString();
+        string rounded = Math.Round(RankList[Count].Score, 1).ToString();
 
         if (float.Parse(rounded) == 0f)
         {

@@ -47,8 +47,7 @@ public class StarMaker : MonoBehaviour
         for (int i = 0; i < smallStarNums; i++)
         {
             // Always uses the first prefab, so Stars must hold at least one entry.
-            int index = 0;
-            Instantiate(Stars[index], this.transform);
+            Instantiate(Stars[0], this.transform);
         }
         
     }

@@ -94,9 +94,7 @@ namespace VelnoLia.TunnelRush
                 // The noise term is in [-1, 1] and scaled by 2, so the speed wobbles by up to ±2.
                 // At acceleration 1, multiplier 1 and base 60, the result is 58 to 62.
                 float speed = acceleration * speedMultiplier * baseSpeed;
-                float f = 2f;
-                float f2 = 2f * Mathf.PerlinNoise(Time.time, 0f) - 1f;
-                speed += f * f2;
+                speed += 2f * (2f * Mathf.PerlinNoise(Time.time, 0f) - 1f);
                 return speed;
             }
         }//Speed
