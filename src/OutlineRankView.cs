@@ -27,7 +27,7 @@ public class OutlineRankView : MonoBehaviour
     public Text YourRankText;
 
     /// <summary>
-    /// Never read or written in the code shown.
+    /// Not used.
     /// </summary>
     bool FlagZeroData = false;
 
